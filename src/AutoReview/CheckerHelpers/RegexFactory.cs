@@ -19,8 +19,7 @@ public static class RegexFactory
     
     public static String CreateRegexFromWordsDividedByDot(String startWord, String endWord)
     {
-        // The '.' is unescaped and matches any character, so "EditedTodoXTitle" would also pass.
-        return $"\\s*{startWord}\\s*.\\s*{endWord}\\s*";
+        return $"\\s*{startWord}\\s*\\.\\s*{endWord}\\s*";
     }
 
     public static string DeadlineRegex { get; } = "Text\\s*=\\s*\"{\\s*x:Bind\\s*Deadline\\s*\\.\\s*ToString\\s*\\(\\s*'yyyy\\s*\\.\\s*MM\\s*\\.\\s*dd'\\s*,\\s*{*\\s*x:Null\\s*}*\\s*\\)\\s*(,\\s*Mode\\s*=\\s*OneTime\\s*)?}\"";

@@ -73,7 +73,7 @@ public class XamlChecker
         var contextType = CheckerGetters.FindTypeFromFullName(allTypes, "TodoXaml.Views.MainPage");
         if (contextType is null)
         {
-            outputPrinter.PrintOutput("No TodoItem type exists.", false);
+            outputPrinter.PrintOutput("No MainPage type exists.", false);
             return;
         }
 
@@ -102,7 +102,7 @@ public class XamlChecker
         var contextType = CheckerGetters.FindTypeFromFullName(allTypes, "TodoXaml.Views.MainPage");
         if (contextType is null)
         {
-            outputPrinter.PrintOutput("No TodoItem type exists.", false);
+            outputPrinter.PrintOutput("No MainPage type exists.", false);
             return;
         }
         
@@ -147,7 +147,7 @@ public class XamlChecker
         var contextType = CheckerGetters.FindTypeFromFullName(allTypes, "TodoXaml.Views.MainPage");
         if (contextType is null)
         {
-            outputPrinter.PrintOutput("No TodoItem type exists.", false);
+            outputPrinter.PrintOutput("No MainPage type exists.", false);
             return;
         }
 
@@ -276,7 +276,7 @@ public class XamlChecker
                 bindingIsDoneRegexString];
         // Message labels are fixed to "EditedTodo" whatever the property is really called.
         String[] names = ["EditedTodo.Title", "EditedTodo.Description", "EditedTodo.Deadline", "EditedTodo.IsDone"];
-        String[] xamlPropertyNames = ["Text", "Text", "Text", "IsChecked"];
+        String[] xamlPropertyNames = ["Text", "Text", "Date", "IsChecked"];
 
         for (int i = 0; i < regexStrings.Length; i++)
         {
