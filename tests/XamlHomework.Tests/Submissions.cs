@@ -31,7 +31,8 @@ public static class Submissions
     }
 
     public static IEnumerable<Type> ExampleTypes() => Assembly.LoadFrom(Directory
-        .GetFiles(Example, "TodoXaml.dll", SearchOption.AllDirectories).First(f => f.Contains("bin"))).GetTypes();
+        .GetFiles(Example, "TodoXaml.dll", SearchOption.AllDirectories)
+        .First(f => f.Split(Path.DirectorySeparatorChar).Contains("bin"))).GetTypes();
 
     /// <summary>
     /// Runs the check into a FileOutput and returns every line written.
