@@ -25,10 +25,13 @@ namespace AutoReview
         }
 
 
-        public static string ContentFromFile(string filePath)
+        public static string? ContentFromFile(string filePath)
         {
             if (!File.Exists(filePath))
+            {
                 Console.WriteLine("FILE NOT FOUND EXCEPTION! " + Path.GetFileName(filePath), ConsoleColor.Red);
+                return null;
+            }
 
             return File.ReadAllText(filePath);
         }

@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Reflection.Emit;
 using AutoReview.Checkers;
 using AutoReview.OutputPrinter;
 using XamlHomework.CheckerHelpers;
@@ -35,6 +37,29 @@ public class CheckerRuleTests
             new CSChecker(output, typeof(CheckerRuleTests).Assembly).Test_TodoItem());
 
         Assert.Equal(["Id property type is incorrect. Expected: Nullable`1 or System.Int32, Found: Int64"], lines);
+    }
+
+    [Fact]
+    public void TypesWhoseDependencyIsMissingAreSkipped()
+    {
+        PersistedAssemblyBuilder missing = new(new AssemblyName("MissingDependency"), typeof(object).Assembly);
+        TypeBuilder page = missing.DefineDynamicModule("MissingDependency").DefineType("Page", TypeAttributes.Public);
+        page.CreateType();
+        PersistedAssemblyBuilder submission = new(new AssemblyName("UnloadableTodoXaml"), typeof(object).Assembly);
+        ModuleBuilder module = submission.DefineDynamicModule("UnloadableTodoXaml");
+        module.DefineType("TodoXaml.Views.MainPage", TypeAttributes.Public, page).CreateType();
+        module.DefineType("TodoXaml.Models.TodoItem", TypeAttributes.Public).CreateType();
+        string dll = Path.Combine(Directory.CreateTempSubdirectory().FullName, "UnloadableTodoXaml.dll");
+        submission.Save(dll);
+
+        string[] lines = Submissions.Lines(output =>
+        {
+            CSChecker checker = new CSChecker(output, Assembly.LoadFrom(dll));
+            checker.Test_ModelsNamescape();
+            checker.Test_EditedTodo();
+        });
+
+        Assert.Equal(["Models folder seems okay.", "No MainPage type exists."], lines);
     }
 
     [Fact]

@@ -61,8 +61,7 @@ namespace AutoReview.Checkers
         public void Test_Priority()
         {
 
-            // The whole assembly must contain exactly one enum. Otherwise later tests that take
-            // the first enum could pick the wrong one.
+            // The whole assembly must contain exactly one enum.
             if (!CheckerValidationHelper.CheckIfOnlyOneEnum(allTypes))
             {
                 outputPrinter.PrintOutput("There isn't exactly ONE enum type (only Property should be enum).", false);
@@ -292,7 +291,7 @@ namespace AutoReview.Checkers
                 return;
             }
 
-            Type? priority = allTypes.Where(t => t.IsEnum).FirstOrDefault();
+            Type? priority = CheckerGetters.FindTypeFromFullName(allTypes, "TodoXaml.Models.Priority");
 
             if (priority is null)
             {
@@ -300,7 +299,7 @@ namespace AutoReview.Checkers
                 return;
             }
 
-            // Must be exactly List<T> of the first enum, not another collection type.
+            // Must be exactly List<T> of the Priority enum, not another collection type.
             PropertyInfo? enumList = mainPage.GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(List<>) && p.PropertyType.GetGenericArguments()[0] == priority).FirstOrDefault();
 
             if (enumList is null)
@@ -335,7 +334,7 @@ namespace AutoReview.Checkers
                 return;
             }
 
-            Type? priorityEnum = allTypes.Where(t => t.IsEnum).FirstOrDefault();
+            Type? priorityEnum = CheckerGetters.FindTypeFromFullName(allTypes, "TodoXaml.Models.Priority");
 
 
             if (priorityEnum is null)

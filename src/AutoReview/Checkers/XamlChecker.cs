@@ -152,7 +152,7 @@ public class XamlChecker
         }
 
         // Search for enum type
-        Type? priority = allTypes.Where(t => t.IsEnum).FirstOrDefault();
+        Type? priority = CheckerGetters.FindTypeFromFullName(allTypes, "TodoXaml.Models.Priority");
 
         if (priority is null)
         {

@@ -46,11 +46,11 @@ public class MyTesseract: IOCR
         }
         string usrWordsTxtPath = Path.Combine(enginePath, initiatedTxtFile);
         lock(tessLock){
-           using var engine = new TesseractEngine(enginePath, "eng", EngineMode.Default); 
            // The engine reads the word list from enginePath, but InitiateOCR writes it under
            // CheckerOptions.TessDataDir. The list reaches the engine only when both name the same
-           // folder.
-           engine.SetVariable("user_words_file", Path.Combine(enginePath, initiatedTxtFile));
+           // folder. Tesseract reads user_words_file only while the engine starts.
+           using var engine = new TesseractEngine(enginePath, "eng", EngineMode.Default, new string[0],
+               new Dictionary<string, object> { { "user_words_file", usrWordsTxtPath } }, false);
 
             using var img = Pix.LoadFromFile(imagePath);
             using var page = engine.Process(img);
