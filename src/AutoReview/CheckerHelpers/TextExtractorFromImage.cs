@@ -8,16 +8,13 @@ namespace AutoReview.CheckerHelpers
         /// </summary>
         public static string ExtractTextFromPath(string enginePath, string imagePath)
         {
-            var currentDir = System.IO.Directory.GetCurrentDirectory();
-
             using (var engine = new Tesseract.TesseractEngine(enginePath, "eng", Tesseract.EngineMode.Default))
             {
                 using (var img = Tesseract.Pix.LoadFromFile(imagePath))
                 {
                     using (var page = engine.Process(img))
                     {
-                        var text = page.GetText();
-                        return text;
+                        return page.GetText();
                     }
                 }
             }

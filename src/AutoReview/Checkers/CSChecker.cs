@@ -275,9 +275,6 @@ namespace AutoReview.Checkers
             }
 
 
-            FieldInfo[]? fields = mainPage.GetFields(BindingFlags.NonPublic | BindingFlags.Public);
-
-
             outputPrinter.PrintOutput("EditedTodo property is seemingly implemented.", true);
         }
 

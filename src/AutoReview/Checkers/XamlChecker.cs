@@ -45,8 +45,7 @@ public class XamlChecker
     {
         var lines = content.Split('\n');
       var converterRegex = new Regex("x:Bind");
-      var linesWithBindings = lines.Where(l => converterRegex.IsMatch(l)).ToArray();
-      return linesWithBindings;
+      return lines.Where(l => converterRegex.IsMatch(l)).ToArray();
     }
 
     /// <summary>
