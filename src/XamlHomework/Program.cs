@@ -25,7 +25,7 @@ public static class Program
         string dll = Directory.GetFiles(dir, "TodoXaml.dll", SearchOption.AllDirectories)
             .First(f => f.Split(Path.DirectorySeparatorChar).Contains("bin"));
         CSChecker csChecker = new CSChecker(output, Assembly.LoadFrom(dll));
-        csChecker.Test_ModelsNamescape();
+        csChecker.Test_ModelsNamespace();
         csChecker.Test_Priority();
         csChecker.Test_TodoItem();
         csChecker.Test_ObservableCollection();

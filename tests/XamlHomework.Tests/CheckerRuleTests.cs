@@ -15,7 +15,7 @@ public class CheckerRuleTests
         string[] lines = Submissions.Lines(output =>
         {
             CSChecker checker = new CSChecker(output, typeof(FileOutput).Assembly);
-            checker.Test_ModelsNamescape();
+            checker.Test_ModelsNamespace();
             checker.Test_Priority();
             checker.Test_TodoItem();
             checker.Test_EditedTodo();
@@ -55,7 +55,7 @@ public class CheckerRuleTests
         string[] lines = Submissions.Lines(output =>
         {
             CSChecker checker = new CSChecker(output, Assembly.LoadFrom(dll));
-            checker.Test_ModelsNamescape();
+            checker.Test_ModelsNamespace();
             checker.Test_EditedTodo();
         });
 

@@ -40,7 +40,7 @@ namespace AutoReview.Checkers
             return allTypes;
         }
 
-        public void Test_ModelsNamescape()
+        public void Test_ModelsNamespace()
         {
 
             if (allTypes == null)
