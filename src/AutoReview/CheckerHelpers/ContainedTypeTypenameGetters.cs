@@ -24,9 +24,9 @@ public static class ContainedTypeTypenameGetters
         Type containingOtherTypeAmongItsProperties)
     {
         var properties = containingOtherTypeAmongItsProperties.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public );
-        var visibility = properties.Where(p => p.Name == searchingForThisTypeName).FirstOrDefault();
-        if (visibility != null)
-            return visibility.Name;
+        var property = properties.Where(p => p.Name == searchingForThisTypeName).FirstOrDefault();
+        if (property != null)
+            return property.Name;
         return null;
     }
 
@@ -37,9 +37,9 @@ public static class ContainedTypeTypenameGetters
         // is not found. Exact type match: bool? does not match bool.
         var properties = containingOtherTypeAmongItsProperties.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public );
 
-        var visibility = properties.Where(p => p.PropertyType == searchingForThisType).FirstOrDefault();
-        if (visibility != null)
-            return visibility.Name;
+        var property = properties.Where(p => p.PropertyType == searchingForThisType).FirstOrDefault();
+        if (property != null)
+            return property.Name;
         return null;
     }
 }

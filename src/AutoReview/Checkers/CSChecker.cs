@@ -75,9 +75,9 @@ namespace AutoReview.Checkers
                 return;
             }
 
-            Array? properties = Enum.GetValues(priority);
+            Array? values = Enum.GetValues(priority);
 
-            if (properties is null)
+            if (values is null)
             {
                 outputPrinter.PrintOutput("No values exist for any enum.", false);
                 return;
@@ -85,7 +85,7 @@ namespace AutoReview.Checkers
             }
 
             // The enum must have exactly three values.
-            if (properties.Length != 3)
+            if (values.Length != 3)
             {
                 outputPrinter.PrintOutput("No enum with exactly 3 possible values exist.", false);
                 return;

@@ -44,8 +44,8 @@ public class XamlChecker
     private String[] GetLinesFromContent(String content)
     {
         var lines = content.Split('\n');
-      var converterRegex = new Regex("x:Bind");
-      return lines.Where(l => converterRegex.IsMatch(l)).ToArray();
+      var bindingRegex = new Regex("x:Bind");
+      return lines.Where(l => bindingRegex.IsMatch(l)).ToArray();
     }
 
     /// <summary>
@@ -76,10 +76,10 @@ public class XamlChecker
             return;
         }
 
-        var type = ContainedTypeTypenameGetters
+        var property = ContainedTypeTypenameGetters
             .GetTypeIsContainedAmongOtherTypesPropertiesGeneric(typeof(ObservableCollection<>), contextType);
 
-        if (type is null)
+        if (property is null)
         {
             outputPrinter.PrintOutput("No ObservableCollection type Property exists.", false);
             return;
@@ -87,7 +87,7 @@ public class XamlChecker
 
         // The property name is inserted into the regex unescaped; C# identifiers contain no regex
         // metacharacters, so it matches literally.
-        var bindingNameRegexString = RegexFactory.CreateBindingRegexStringFromNameAndXamlPropertyName(type.Name, "ItemsSource");
+        var bindingNameRegexString = RegexFactory.CreateBindingRegexStringFromNameAndXamlPropertyName(property.Name, "ItemsSource");
 
         if (!CheckerValidationHelper.CheckIfBindingIsCorrectForName(linesWithBindings, bindingNameRegexString))
             outputPrinter.PrintOutput("No ItemsSource binding with Todos ObservableCollection.", false);
@@ -123,11 +123,11 @@ public class XamlChecker
 
         // Either OneWay or TwoWay is accepted, but the mode must be written out; a bare binding
         // defaults to OneTime and fails here.
-        var bindingOneTimeRegexString =
+        var bindingOneWayRegexString =
             RegexFactory.CreateBindingRegexStringFromNameAndXamlPropertyNameExtraInfo(name,"Visibility", "Mode\\s*=\\s*OneWay");
         var bindingTwoWayRegexString =
             RegexFactory.CreateBindingRegexStringFromNameAndXamlPropertyNameExtraInfo(name,"Visibility", "Mode\\s*=\\s*TwoWay");
-        if (!CheckerValidationHelper.CheckIfBindingIsCorrectForName(linesWithBindings, bindingOneTimeRegexString) &&
+        if (!CheckerValidationHelper.CheckIfBindingIsCorrectForName(linesWithBindings, bindingOneWayRegexString) &&
             !CheckerValidationHelper.CheckIfBindingIsCorrectForName(linesWithBindings, bindingTwoWayRegexString))
         {
             outputPrinter.PrintOutput(
@@ -242,14 +242,14 @@ public class XamlChecker
             return;
         }
 
-        var type = contextType.GetProperties().Where(p => p.PropertyType.Name == "TodoItem").FirstOrDefault();
-        if (type is null)
+        var property = contextType.GetProperties().Where(p => p.PropertyType.Name == "TodoItem").FirstOrDefault();
+        if (property is null)
         {
             outputPrinter.PrintOutput("No TodoItem type property found.", false);
             return;
         }
 
-        var name = type.Name;
+        var name = property.Name;
         if (name is null)
         {
             outputPrinter.PrintOutput("Itt valami gáz van ha ez tényleg null", false);
